@@ -44,7 +44,7 @@ namespace Tests
         }
 
         [Fact]
-        public void An_emptied_interval_keeps_the_intervals_and_is_reported()
+        public void An_emptied_interval_saves_nothing_keeps_the_dialog_open_and_is_reported()
         {
             var session = new AppSession( "abc", "42", new AppSettings() );
             var console = Console.Out;
@@ -55,11 +55,14 @@ namespace Tests
                 form.Show();
                 Find<TextBox>( form, "IntervalListMin" ).Text = "";
                 Find<TextBox>( form, "IntervalDetailMax" ).Text = "9";
+                Find<TextBox>( form, "Username" ).Text = "kim";
                 Find<Button>( form, "btnOK" ).PerformClick();
+                Assert.Equal( DialogResult.None, form.DialogResult );
             }
             Console.SetOut( console );
 
             Assert.Equal( 5, session.Cfg.IntervalDetailMax );
+            Assert.Equal( "", session.Cfg.Username );
             Assert.Contains( "#3 : ", output.ToString() );
         }
     }

@@ -98,22 +98,30 @@ namespace Obsalin
 
                 if ( FilterUrls.Text.Right( 1 ) == "굹" ) FilterUrls.Text = FilterUrls.Text.Left( FilterUrls.Text.Length - 1 );
                 n = 3;
+                var intervalListMin = Convert.ToInt32( IntervalListMin.Text );
+                var intervalListMax = Convert.ToInt32( IntervalListMax.Text );
+                var intervalNextPageMin = Convert.ToInt32( IntervalNextPageMin.Text );
+                var intervalNextPageMax = Convert.ToInt32( IntervalNextPageMax.Text );
+                var intervalDetailMin = Convert.ToInt32( IntervalDetailMin.Text );
+                var intervalDetailMax = Convert.ToInt32( IntervalDetailMax.Text );
 
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA( "" );
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
-                Session.Cfg.IntervalListMin = Convert.ToInt32( IntervalListMin.Text );
-                Session.Cfg.IntervalListMax = Convert.ToInt32( IntervalListMax.Text );
-                Session.Cfg.IntervalNextPageMin = Convert.ToInt32( IntervalNextPageMin.Text );
-                Session.Cfg.IntervalNextPageMax = Convert.ToInt32( IntervalNextPageMax.Text );
-                Session.Cfg.IntervalDetailMin = Convert.ToInt32( IntervalDetailMin.Text );
-                Session.Cfg.IntervalDetailMax = Convert.ToInt32( IntervalDetailMax.Text );
+                Session.Cfg.IntervalListMin = intervalListMin;
+                Session.Cfg.IntervalListMax = intervalListMax;
+                Session.Cfg.IntervalNextPageMin = intervalNextPageMin;
+                Session.Cfg.IntervalNextPageMax = intervalNextPageMax;
+                Session.Cfg.IntervalDetailMin = intervalDetailMin;
+                Session.Cfg.IntervalDetailMax = intervalDetailMax;
                 Session.Cfg.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch ( Exception ex )
             {
                 App.Debug( $"#{n} : {ex.Message}", "\u2006‡\u2029†" );
+                DialogResult = System.Windows.Forms.DialogResult.None;
+                ShowErrorTip( ex.Message );
             }
         }
 

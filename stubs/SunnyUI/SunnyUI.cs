@@ -10,6 +10,7 @@ namespace Sunny.UI
     {
         protected Button btnOK = new Button { Name = "btnOK", Text = "OK", DialogResult = DialogResult.OK };
         protected Button btnCancel = new Button { Name = "btnCancel", Text = "Cancel", DialogResult = DialogResult.Cancel };
+        private readonly ToolTip tip = new ToolTip();
 
         public UIEditForm()
         {
@@ -19,6 +20,11 @@ namespace Sunny.UI
             AcceptButton = btnOK;
             CancelButton = btnCancel;
             StartPosition = FormStartPosition.CenterParent;
+        }
+
+        public void ShowErrorTip( string text )
+        {
+            tip.Show( text, this, 8, ClientSize.Height - 64, 3000 );
         }
     }
 
