@@ -185,7 +185,6 @@ namespace Obsalin
         }
 
         public AppSettings()
-            : base()
         {
             PhoneFormat = Module1.SERT("", 1787981376);
             FilterPhoneInitial = Module1.SERT("", 991960003);

@@ -71,8 +71,7 @@ namespace Obsalin
 
         private void BtnReset_Click( object sender, EventArgs e )
         {
-            var CfgDef = new AppSettings();
-            SetCfg( CfgDef );
+            SetCfg( new AppSettings() );
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged( object sender, EventArgs e )
@@ -195,7 +194,7 @@ namespace Obsalin
             }
             catch ( Exception ex )
             {
-                App.Debug( $"{ex.Message}", "菙菮菮菳菮" );
+                App.Debug( ex.Message, "菙菮菮菳菮" );
             }
             FilterPhoneInitialInfo.Text = $"{t}䋿䋱{Sunny.UI.BaseConfig<CT>.Current.PhoneInitial}";
         }
