@@ -160,7 +160,7 @@ namespace Obsalin
                 LvLeads.Items.Clear();
                 LvLeads.Items.AddRange( Session.Results.Select( x => new ListViewItem( new[] { x.Id, x.Name, x.Phone, x.Url } ) ).ToArray() );
                 LstLog.Items.Clear();
-                LstLog.Items.AddRange( Session.Logs.Select( x => (object)$"{x.Time:HH:mm:ss} {x.Message}" ).ToArray() );
+                LstLog.Items.AddRange( Session.Logs.Select( x => $"{x.Time:HH:mm:ss} {x.Message}" ).ToArray() );
             }
         }
 
